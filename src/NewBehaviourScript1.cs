@@ -124,7 +124,7 @@ public class NewBehaviourScript1 : MonoBehaviour
 			_timeLeft=0;
 	//Random veclocity invoked each time game is played
 		int _minMaxSpeed=Random.Range(35,40);
-		// Both AI trucks get a top speed in [35, 50); int Random.Range excludes the upper bound.
+		// Both AI trucks get a top speed in [35, 49); int Random.Range excludes the upper bound.
 		int _topSpeedValue =Random.Range(45,50);
 		
 		car1.GetComponent<SmartAICar2_3>().maxSpeed=Random.Range(_minMaxSpeed,_topSpeedValue);
@@ -346,7 +346,8 @@ public class NewBehaviourScript1 : MonoBehaviour
 					Debug.Log(arrStar.Length);
 			}
 			
-			float _t=times;
+			// times holds the limit and baseTime the seconds left, so this is the time the race took.
+			float _t=times-baseTime;
 			int _nTime= Mathf.RoundToInt(_t);
 		
 			string str_returnStar=string.Empty;
@@ -397,8 +398,8 @@ public class NewBehaviourScript1 : MonoBehaviour
 		}
 					
 			
-			 // With baseTime 180: times 180 or more gives 1 star, 90 to 179 gives 2, 60 to 89
-			 // gives 3; below 60 keeps the random value.
+			 // Against the seconds left: a race time as long or longer gives 1 star, half to all of
+			 // it 2, a third to a half 3; a shorter time keeps the random value.
 			 if(_nTime>=baseTime )
 			{
 				
@@ -493,6 +494,7 @@ public class NewBehaviourScript1 : MonoBehaviour
 			StopAllCoroutines();
 
 			oh=1;
+			postStarData();
 			
 			PlayerPrefs.SetInt("level",menu.userlevel+1);
 			
