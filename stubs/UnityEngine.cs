@@ -13,7 +13,7 @@ namespace UnityEngine
 	public static class Host
 	{
 		public static Action<string> builder;
-		public static int frameCount;
+		internal static int frameCount;
 		internal static List<GameObject> scene = new List<GameObject>();
 		internal static string pendingLevel;
 		internal static List<AsyncOperation> loads = new List<AsyncOperation>();
@@ -291,11 +291,6 @@ namespace UnityEngine
 		public static Vector3 operator +(Vector3 a, Vector3 b)
 		{
 			return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-		}
-
-		public override string ToString()
-		{
-			return "(" + x + ", " + y + ", " + z + ")";
 		}
 	}
 

@@ -69,7 +69,7 @@ public class RaceTests : SceneTest
 	}
 
 	[Fact]
-	public void PauseStopsTimeAndTheCountdown_PlayRestoresThem_VolumeOnlyWhenSoundIsOn()
+	public void PauseAndPlay_PauseStopsTimeAndTheCountdown_PlayRestoresThem_VolumeOnlyWhenSoundIsOn()
 	{
 		PlayerPrefs.SetInt("snd", 1);
 		NewBehaviourScript1 race = Race();
@@ -95,8 +95,9 @@ public class RaceTests : SceneTest
 	}
 
 	[Fact]
-	public void SoundButtonsSwitchVolumeButtonsAndPref()
+	public void Sound_ButtonsSwitchVolumeButtonsAndPref()
 	{
+		PlayerPrefs.SetInt("snd", 1);
 		NewBehaviourScript1 race = Race();
 		Tap(race.soundonBtn);
 		Assert.Equal(0, AudioListener.volume);
@@ -111,7 +112,7 @@ public class RaceTests : SceneTest
 	}
 
 	[Fact]
-	public void CameraButtonTogglesBetweenBackAndFrontCamera()
+	public void Camera_ButtonTogglesBetweenBackAndFrontCamera()
 	{
 		NewBehaviourScript1 race = Race();
 		GameObject backCam = Find("backCam");
@@ -241,7 +242,7 @@ public class RaceTests : SceneTest
 	}
 
 	[Fact]
-	public void ResetTruckPosition_MovesToTheLevelsStart_Faces100_FreezesForOneSecond()
+	public void TruckReset_MovesToTheLevelsStart_Faces100_FreezesForOneSecond()
 	{
 		PlayerTimer.levelNo = 3;
 		NewBehaviourScript1 race = Race(Scenes.Hill);
@@ -256,7 +257,7 @@ public class RaceTests : SceneTest
 	}
 
 	[Fact]
-	public void Reset_ClearsTheRaceState()
+	public void RaceReset_ClearsTheRaceState()
 	{
 		PlayerTimer._pos = 4;
 		PlayerTimer._yourTime = "01:00";
