@@ -16,8 +16,9 @@ public static class Program
 		// The banner arrives over HTTP, so the menu waits for it for at most three seconds.
 		GameObject img = GameObject.Find("img");
 		Scenes.WaitForBanner(img);
-		Show("banner image", img.GetComponent<UITexture>().mainTexture);
-		if (img.GetComponent<UITexture>().mainTexture != null)
+		Texture banner = img.GetComponent<UITexture>().mainTexture;
+		Show("banner image", banner);
+		if (banner != null)
 			img.SendMessage("OnClick");
 
 		// The menu screen is not in the sources: the player's level choice is made here.
