@@ -45,11 +45,12 @@ public static class Program
 		Host.Collide(GameObject.Find("finishLine"), race.car1);
 		Scenes.Run(200);
 		Host.Collide(GameObject.Find("finishLine"), race.car);
-		Scenes.Run(1);
+		Scenes.Run(2);
 		Show("Rank", race.Rank.text);
 		Show("BestTime", race.BestTime.text);
 		Show("finish panel shown", race.finishPanel.activeSelf);
 		Show("truck shown", race.car.activeSelf);
+		Show("music playing", race.musicBg.GetComponent<AudioSource>().enabled);
 		foreach (string key in new[] { "level", "Rank", "Rank_02", "Rank_03", "Rank_04", "l" + level + "star" })
 			Show("pref " + key, PlayerPrefs.GetInt(key));
 		Show("pref starData", PlayerPrefs.GetString("starData"));

@@ -122,9 +122,10 @@ public class ExitApp : MonoBehaviour
 		
 		// A failed or non-image download is treated as no banner rather than showing an empty
 		// texture.
-		if(imageURLWWW.texture!=null)
+		Texture2D tex=new Texture2D(2,2);
+		if(imageURLWWW.error==null && tex.LoadImage(imageURLWWW.bytes))
 		{
-			img.GetComponent<UITexture>().mainTexture=imageURLWWW.texture;
+			img.GetComponent<UITexture>().mainTexture=tex;
 		}
 		else
 		{

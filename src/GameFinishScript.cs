@@ -5,8 +5,8 @@ using UnityEngine;
 /// </summary>
 public class GameFinishScript : MonoBehaviour {
 	/// <summary>
-	/// Read by NewBehaviourScript1.Update to show the finish screen once; cleared on scene start
-	/// and by Reset.
+	/// Read by NewBehaviourScript1.Update to show the finish screen once, and below so the player
+	/// takes one place only; cleared on scene start and by Reset.
 	/// </summary>
 	public static bool comp=false;
 
@@ -18,7 +18,7 @@ public class GameFinishScript : MonoBehaviour {
 	void OnCollisionEnter(Collision _collision)
 	{
 	
-		if (_collision.gameObject.tag == "Player") {
+		if (_collision.gameObject.tag == "Player" && !comp) {
 			// Take the next free place, then advance it, so the first finisher gets 1 when Reset
 			// set _pos to 1.
 			PlayerTimer._yourPos=PlayerTimer._pos;

@@ -475,7 +475,7 @@ public class NewBehaviourScript1 : MonoBehaviour
 		{
 			popup.SetActive(false);
 		}
-		   	if (PlayerPrefs.GetInt ("music") == 0) {
+		   	if (PlayerPrefs.GetInt ("music") == 0 || oh==1) {
 			musicBg.GetComponent<AudioSource> ().enabled = false;
 		} else {
 			musicBg.GetComponent<AudioSource> ().enabled = true;
@@ -731,9 +731,10 @@ public class NewBehaviourScript1 : MonoBehaviour
 		
 		yield return imageURLWWW;
 		
-		if(imageURLWWW.texture!=null)
+		Texture2D tex=new Texture2D(2,2);
+		if(imageURLWWW.error==null && tex.LoadImage(imageURLWWW.bytes))
 		{
-			img.GetComponent<UITexture>().mainTexture=imageURLWWW.texture;
+			img.GetComponent<UITexture>().mainTexture=tex;
 		}
 		else
 		{

@@ -15,8 +15,8 @@ public class loading : MonoBehaviour {
 			if(ad != null)
 			{
 				ad.showBanner();
+				ad.hideBanner();
 			}
-			ad.hideBanner();
 		}
 
 

@@ -350,7 +350,9 @@ namespace UnityEngine
 	public class WWW : YieldInstruction
 	{
 		public string url, error, data;
-		public Texture2D texture;
+		public byte[] bytes;
+		// As in Unity, a failed or non-image download still gives a small placeholder texture.
+		public Texture2D texture = new Texture2D(8, 8);
 		Task fetch;
 
 		public WWW(string url)
@@ -363,11 +365,8 @@ namespace UnityEngine
 		{
 			try
 			{
-				byte[] body = await new HttpClient().GetByteArrayAsync(url);
-				data = System.Text.Encoding.UTF8.GetString(body);
-				bool png = body.Take(4).SequenceEqual(new byte[] { 0x89, 0x50, 0x4E, 0x47 });
-				bool jpeg = body.Take(3).SequenceEqual(new byte[] { 0xFF, 0xD8, 0xFF });
-				texture = png || jpeg ? new Texture2D() : null;
+				bytes = await new HttpClient().GetByteArrayAsync(url);
+				data = System.Text.Encoding.UTF8.GetString(bytes);
 			}
 			catch (Exception e)
 			{
@@ -387,6 +386,16 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
+		public Texture2D(int width, int height)
+		{
+		}
+
+		/// <summary>True for PNG or JPEG data, the formats Unity decodes.</summary>
+		public bool LoadImage(byte[] data)
+		{
+			bool png = data.Take(4).SequenceEqual(new byte[] { 0x89, 0x50, 0x4E, 0x47 });
+			return png || data.Take(3).SequenceEqual(new byte[] { 0xFF, 0xD8, 0xFF });
+		}
 	}
 
 	public enum RuntimePlatform { WindowsEditor, Android }

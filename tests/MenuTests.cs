@@ -42,6 +42,15 @@ public class MenuTests : SceneTest
 	}
 
 	[Fact]
+	public void Loading_OpensTheSceneWhenTheBannerObjectHasNoAdComponent()
+	{
+		Host.builder = level => { new GameObject("AdmobMIRETRAObject"); Scenes.Build(level); };
+		Load("loading");
+		Scenes.Run(41);
+		Assert.Equal(Scenes.Desert, Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void ExitDialog_NoHides_YesQuits_MainMenuRestoresTime_KeepsScreenAwake()
 	{
 		Load("menu");

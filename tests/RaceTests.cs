@@ -13,6 +13,7 @@ public class RaceTests : SceneTest
 	public void RaceStart_ThenFinishScreen()
 	{
 		PlayerPrefs.SetInt("snd", 1);
+		PlayerPrefs.SetInt("music", 1);
 		NewBehaviourScript1 race = Race();
 		Assert.Null(Find("car/frontCam"));
 		Assert.True(race.stearing.activeSelf);
@@ -34,6 +35,7 @@ public class RaceTests : SceneTest
 		Assert.Equal(2, PlayerPrefs.GetInt("level"));
 		Assert.True(race.finishPanel.activeSelf);
 		Assert.False(race.car.activeSelf);
+		Assert.False(race.musicBg.GetComponent<AudioSource>().enabled);
 		Assert.Equal(9, PlayerPrefs.GetString("starData").Split('|').Length);
 		Assert.InRange(PlayerPrefs.GetInt("l1star"), 1, 2);
 	}
@@ -202,6 +204,7 @@ public class RaceTests : SceneTest
 		Scenes.Run(24);
 		GameObject line = Find("finishLine");
 		Host.Collide(line, race.car2);
+		Host.Collide(line, race.car);
 		Host.Collide(line, race.car);
 		Host.Collide(line, race.car1);
 		Assert.Equal(new[] { 1, 2, 3 }, new[] { PlayerTimer._player2Pos, PlayerTimer._yourPos, PlayerTimer._player1Pos });
