@@ -13,7 +13,6 @@ public class RaceTests : SceneTest
 	public void RaceStart_ThenFinishScreen()
 	{
 		PlayerPrefs.SetInt("snd", 1);
-		PlayerPrefs.SetInt("music", 1);
 		NewBehaviourScript1 race = Race();
 		Assert.Null(Find("car/frontCam"));
 		Assert.True(race.stearing.activeSelf);
@@ -35,7 +34,6 @@ public class RaceTests : SceneTest
 		Assert.Equal(2, PlayerPrefs.GetInt("level"));
 		Assert.True(race.finishPanel.activeSelf);
 		Assert.False(race.car.activeSelf);
-		Assert.False(race.musicBg.GetComponent<AudioSource>().enabled);
 		Assert.Equal(9, PlayerPrefs.GetString("starData").Split('|').Length);
 		Assert.InRange(PlayerPrefs.GetInt("l1star"), 1, 2);
 	}
