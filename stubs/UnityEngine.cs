@@ -351,8 +351,6 @@ namespace UnityEngine
 	{
 		public string url, error, data;
 		public byte[] bytes;
-		// As in Unity, a failed or non-image download still gives a small placeholder texture.
-		public Texture2D texture = new Texture2D(8, 8);
 		Task fetch;
 
 		public WWW(string url)
