@@ -37,7 +37,7 @@ public class NewBehaviourScript1 : MonoBehaviour
 	public static int score=0;
 	
 	public UILabel Rank,BestTime,Player1Time,Player2Time,Player3Time,Player1Coins,Player2Coins,Player3Coins;
-	private float times;
+	private float timeLimit;
 	
 	public GameObject soundoffBtn;
 	public GameObject soundonBtn;
@@ -53,9 +53,9 @@ public class NewBehaviourScript1 : MonoBehaviour
 	public GameObject[] levelObj;
 
 	
-	int oh=0;
-	AdmobVNTIS x;
-	AdmobVNTIS_Interstitial y;
+	int finishShown=0;
+	AdmobVNTIS banner;
+	AdmobVNTIS_Interstitial interstitial;
 	
 	
 	private static int _timeLeft;
@@ -141,7 +141,7 @@ public class NewBehaviourScript1 : MonoBehaviour
 		PlayerPrefs.SetFloat ("distance", 8.47f);
 		PlayerPrefs.SetFloat ("height", 3.91f);
 		PlayerPrefs.SetInt ("score", 0);
-		oh=0;
+		finishShown=0;
 
 		if (PlayerPrefs.GetInt ("snd") == 0) {
 			AudioListener.volume = 0;
@@ -155,8 +155,8 @@ public class NewBehaviourScript1 : MonoBehaviour
 		
 		if (Application.platform == RuntimePlatform.Android){
 			
-			x = (AdmobVNTIS)GameObject.Find("AdmobVNTISObject").GetComponent("AdmobVNTIS");
-			x.showBanner();
+			banner = (AdmobVNTIS)GameObject.Find("AdmobVNTISObject").GetComponent("AdmobVNTIS");
+			banner.showBanner();
 		}
 
 		PlayerPrefs.SetInt("comp",2);
@@ -199,7 +199,7 @@ public class NewBehaviourScript1 : MonoBehaviour
 		
 		StartCoroutine(WaitForRequest(www));
 		
-		times=baseTime;
+		timeLimit=baseTime;
 		// Started by name so StopAllCoroutines on finish also stops the countdown.
 		StartCoroutine("timerCount");
 	}
@@ -346,8 +346,8 @@ public class NewBehaviourScript1 : MonoBehaviour
 					Debug.Log(arrStar.Length);
 			}
 			
-			// times holds the limit and baseTime the seconds left, so this is the time the race took.
-			float _t=times-baseTime;
+			// baseTime holds the seconds left, so this is the time the race took.
+			float _t=timeLimit-baseTime;
 			int _nTime= Mathf.RoundToInt(_t);
 		
 			string str_returnStar=string.Empty;
@@ -475,15 +475,15 @@ public class NewBehaviourScript1 : MonoBehaviour
 		{
 			popup.SetActive(false);
 		}
-		   	if (PlayerPrefs.GetInt ("music") == 0 || oh==1) {
+		   	if (PlayerPrefs.GetInt ("music") == 0 || finishShown==1) {
 			musicBg.GetComponent<AudioSource> ().enabled = false;
 		} else {
 			musicBg.GetComponent<AudioSource> ().enabled = true;
 		
 		}
 		
-		// oh makes the finish screen run once even though comp stays true on later frames.
-		if (GameFinishScript.comp == true && oh==0) {
+		// finishShown makes the finish screen run once even though comp stays true on later frames.
+		if (GameFinishScript.comp == true && finishShown==0) {
 		
 			float _t=baseTime;
 			
@@ -493,7 +493,7 @@ public class NewBehaviourScript1 : MonoBehaviour
 			// Also stops timerCount, so a finished race cannot fall through to the time-out panel.
 			StopAllCoroutines();
 
-			oh=1;
+			finishShown=1;
 			postStarData();
 			
 			PlayerPrefs.SetInt("level",menu.userlevel+1);
