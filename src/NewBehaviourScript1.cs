@@ -341,18 +341,16 @@ public class NewBehaviourScript1 : MonoBehaviour
 		
 			if(strfirstStar!=string.Empty)
 			{
-					char[] c="|".ToCharArray();
-					arrStar=strfirstStar.Split(c);
+					arrStar=strfirstStar.Split('|');
 					Debug.Log(arrStar.Length);
 			}
 			
 			// baseTime holds the seconds left, so this is the time the race took.
-			float _t=timeLimit-baseTime;
-			int _nTime= Mathf.RoundToInt(_t);
+			int raceTime=Mathf.RoundToInt(timeLimit-baseTime);
 		
 			string str_returnStar=string.Empty;
 			// int Random.Range(1,3) yields only 1 or 2.
-			str_returnStar=str_returnStar+Random.Range(1,3);;
+			str_returnStar=str_returnStar+Random.Range(1,3);
 		
 		if(menu.userlevel==1)
 		{
@@ -400,25 +398,25 @@ public class NewBehaviourScript1 : MonoBehaviour
 			
 			 // Against the seconds left: a race time as long or longer gives 1 star, half to all of
 			 // it 2, a third to a half 3; a shorter time keeps the random value.
-			 if(_nTime>=baseTime )
+			 if(raceTime>=baseTime )
 			{
 				
 				str_returnStar="1";
 				
 			}
-			else if(_nTime*2>=baseTime && _nTime<baseTime)
+			else if(raceTime*2>=baseTime && raceTime<baseTime)
 			{
 				
 				str_returnStar="2";
 				
 			}
-			else if(_nTime*3>=baseTime && _nTime*2<baseTime)
+			else if(raceTime*3>=baseTime && raceTime*2<baseTime)
 			{
 			
 				str_returnStar="3";
 			}
 	
-			string re=string.Empty;
+			string result=string.Empty;
 	
 	for(int i=0;i<arrStar.Length;i++)
 	{
@@ -427,45 +425,41 @@ public class NewBehaviourScript1 : MonoBehaviour
 				if(i==menu.userlevel-1)
 				{
 					
-					re=re+str_returnStar;
+					result=result+str_returnStar;
 				}
 				else
 				{
-					re=re+arrStar[i];
+					result=result+arrStar[i];
 				}
 		
 				if(i< arrStar.Length-1)
 				{
-					re=re+"|";
-				}
-				else
-				{
-					re=re;
+					result=result+"|";
 				}
 	}
 	
-	Debug.Log("result"+re);
-	PlayerPrefs.SetString("starData",re);
+	Debug.Log("result"+result);
+	PlayerPrefs.SetString("starData",result);
 }
 	
 	void Update ()
 	{
 			
 			// Cast to int first so the label shows whole km/h.
-			float s=(int)car.GetComponent<CarControllerV2>().Speed;
+			float speed=(int)car.GetComponent<CarControllerV2>().Speed;
 			
-			if( _topSpeed <= s)
+			if( _topSpeed <= speed)
 			{
 			}
 			
 			// Never true after the int cast, so values in that range already print as 0.
-			if(s>0f && s<1f)
+			if(speed>0f && speed<1f)
 			{
 				_speed.text = "0 Km/h";
 			}
 			else
 			{
-				_speed.text =s.ToString()+" Km/h";
+				_speed.text =speed.ToString()+" Km/h";
 			}
 			if(cube3.wrongWay)
 		{
@@ -485,8 +479,6 @@ public class NewBehaviourScript1 : MonoBehaviour
 		// finishShown makes the finish screen run once even though comp stays true on later frames.
 		if (GameFinishScript.comp == true && finishShown==0) {
 		
-			float _t=baseTime;
-			
 			Rank.text=PlayerTimer._yourPos.ToString();
 			BestTime.text=PlayerTimer._yourTime.ToString ();
 			
