@@ -36,7 +36,7 @@ public class ExitApp : MonoBehaviour
 	
 	void OnButtonClick(GameObject obj)
 	{
-		switch (obj.gameObject.name) {
+		switch (obj.name) {
 		case "yesBtn":
 				Application.Quit();
 				break;
@@ -79,10 +79,9 @@ public class ExitApp : MonoBehaviour
 		if(www.error==null)
 		{
 			Debug.Log("WWW Ok!: " + www.data);
-			string xmlString=www.data;
 			// If there is no "###", only the package piece is set and url stays null, which makes
 			// RealLoadImage hide the banner.
-			string[] result  = Regex.Split (xmlString, "###");
+			string[] result  = Regex.Split (www.data, "###");
 			
 			for(int i=0;i<result.Length;i++)
 			{

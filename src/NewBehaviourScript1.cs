@@ -206,7 +206,7 @@ public class NewBehaviourScript1 : MonoBehaviour
 	
 	void OnButtonClk(GameObject obj)
 	{
-		switch (obj.gameObject.name) {
+		switch (obj.name) {
 		
 		
 	case "reset":
@@ -550,7 +550,7 @@ public class NewBehaviourScript1 : MonoBehaviour
 			crashPanel.SetActive(true);
 			ReloadBtn.SetActive(true);
 			timeOut=true;
-			car.gameObject.GetComponent<CarControllerV2>().enabled=false;
+			car.GetComponent<CarControllerV2>().enabled=false;
 			Time.timeScale=0f;
 		} else {
 			
@@ -686,8 +686,7 @@ public class NewBehaviourScript1 : MonoBehaviour
 		if(www.error==null)
 		{
 			Debug.Log("WWW Ok!: " + www.data);
-			string xmlString=www.data;
-			string[] result  = Regex.Split (xmlString, "###");
+			string[] result  = Regex.Split (www.data, "###");
 			
 			for(int i=0;i<result.Length;i++)
 			{

@@ -84,7 +84,6 @@ namespace UnityEngine
 			Host.scene.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public Transform transform { get { return GetComponent<Transform>(); } }
