@@ -13,10 +13,7 @@ namespace AnimationOrTween
 		Toggle = 0,
 		Forward = 1,
 	}
-}
 
-namespace AnimationOrTween
-{
 	/// <summary>
 	/// The conditions required to disable an object after tweening.
 	/// </summary>
@@ -30,10 +27,7 @@ namespace AnimationOrTween
 		DoNotDisable = 0,
 		DisableAfterForward = 1,
 	}
-}
 
-namespace AnimationOrTween
-{
 	/// <summary>
 	/// Enable condition defines whether an object should be enabled or disabled before tweening begins.
 	/// </summary>
@@ -46,10 +40,7 @@ namespace AnimationOrTween
 		DoNothing = 0,
 		EnableThenPlay = 1,
 	}
-}
 
-namespace AnimationOrTween
-{
 	/// <summary>
 	/// Event trigger specifies when will the tween animation play.
 	/// </summary>
