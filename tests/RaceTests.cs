@@ -26,8 +26,7 @@ public class RaceTests : SceneTest
 		Assert.Equal(189, NewBehaviourScript1.baseTime);
 
 		Host.Collide(Find("finishLine"), race.car);
-		Scenes.Run(1);
-		Scenes.Run(20);
+		Scenes.Run(21);
 		Assert.Equal("1", race.Rank.text);
 		Assert.Equal("00:10", race.BestTime.text);
 		Assert.Equal(189, NewBehaviourScript1.baseTime);
